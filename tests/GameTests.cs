@@ -148,6 +148,8 @@ public class GameTests : IDisposable
         Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Coin>().Length);
         Assert.Equal(85, Find<UfoMover>().GetCurentEnergy(), 0);
         Assert.Contains("sound coin", Printed);
+        Find<UfoMover>().AddGas(50);
+        Assert.Equal(100, Find<UfoMover>().GetCurentEnergy());
     }
 
     [Fact]
@@ -185,8 +187,9 @@ public class GameTests : IDisposable
         Assert.Equal(2 * 0.1f * 0.05f * 50, layer.GetFloat("OffsetX") - offset, 3);
         Do("wait 3");
         Assert.Equal(1.5f, TestMover.factor, 1);
+        Do("wait 1.2");
         Assert.False(button.interactable);
-        Do("wait 4.9");
+        Do("wait 2.9");
         Assert.True(button.interactable);
     }
 
@@ -353,26 +356,27 @@ public class GameTests : IDisposable
         Do("wait 1.5", "click restart", "wait 0.1");
         Assert.NotNull(Find("askPanel"));
         Assert.NotNull(Find("gameOver"));
+        Do("click rate");
+        Assert.Contains("open https://play.google.com/store/apps/details?id=YOUR_APP_ID", Printed);
     }
 
     [Fact]
-    public void RatingPanelLaterNeverAndRateKeepTheirCounts()
+    public void RatingCountdownIsSavedAndLaterResetsItAndNeverStopsIt()
     {
+        PlayerPrefs.SetInt("Ask", 1);
+        PlayerPrefs.SetInt("AskDellay", 2);
         Play();
-        Do("wait 1.5", "click restart", "wait 3.04");
-        Assert.Equal(19, PlayerPrefs.GetInt("AskDellay"));
-        Evalution.dellay = 1;
-        Do("wait 1.5", "click restart", "wait 0.1", "click later");
+        Restart();
+        Assert.Equal(1, PlayerPrefs.GetInt("AskDellay"));
+        Do("wait 1.5", "click restart", "wait 0.1");
+        Assert.NotNull(Find("askPanel"));
+        Do("click later");
         Assert.Null(Find("askPanel"));
         Assert.Equal(20, PlayerPrefs.GetInt("AskDellay"));
         Evalution.dellay = 1;
-        Do("click restart", "wait 0.1", "click rate");
-        Assert.Contains("open https://play.google.com/store/apps/details?id=YOUR_APP_ID", Printed);
+        Do("click restart", "wait 0.1", "click never", "click restart", "wait 0.1");
         Assert.Equal(0, PlayerPrefs.GetInt("Ask"));
-        Evalution.dellay = 1;
-        Do("click restart", "wait 0.1");
-        Assert.Null(Find("askPanel"));
-        Assert.Equal("main", Scene);
+        Assert.Null(Find("gameOver"));
         Static<Evalution>("dontAsk", false);
         Open("main");
         Do("wait 3");
