@@ -135,7 +135,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         /// <summary>
         /// What the renderer stand-in prints for this component, or null.
