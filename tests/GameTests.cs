@@ -44,6 +44,7 @@ public class GameTests : IDisposable
     static GameObject Find(string name) => GameObject.Find(name);
     static string Text(string name) => Find(name).GetComponentInChildren<Text>().text;
     static string Scene => SceneManager.GetActiveScene().name;
+    static string Digits => string.Concat(Enumerable.Range(0, 4).Select(i => Find("digit" + i).GetComponent<Image>().sprite.name));
     string Printed => output.ToString();
 
     void Do(params string[] commands)
@@ -161,10 +162,12 @@ public class GameTests : IDisposable
         Transform bird = Find("bird(Clone)").transform, coin = Find("coin").transform;
         float x = bird.position.x, c = coin.position.x;
         Do("wait 1");
-        Assert.Equal((x - 3, c - 2), (bird.position.x, coin.position.x), (a, b) => Math.Abs(a.Item1 - b.Item1) + Math.Abs(a.Item2 - b.Item2) < 0.01);
+        Assert.Equal(x - 3, bird.position.x, 2);
+        Assert.Equal(c - 2, coin.position.x, 2);
         TestMover.Stop();
         Do("wait 1");
-        Assert.Equal((x, c - 2), (bird.position.x, coin.position.x), (a, b) => Math.Abs(a.Item1 - b.Item1) + Math.Abs(a.Item2 - b.Item2) < 0.01);
+        Assert.Equal(x, bird.position.x, 2);
+        Assert.Equal(c - 2, coin.position.x, 2);
     }
 
     [Fact]
@@ -277,8 +280,7 @@ public class GameTests : IDisposable
     {
         Play();
         Do("wait 1.5");
-        string digits = string.Concat(Enumerable.Range(0, 4).Select(i => Find("digit" + i).GetComponent<Image>().sprite.name));
-        Assert.Equal(Text("timer").PadLeft(4, '0'), digits);
+        Assert.Equal(Text("timer").PadLeft(4, '0'), Digits);
     }
 
     [Fact]
@@ -459,7 +461,7 @@ public class GameTests : IDisposable
             Find<UfoMover>().Death();
             Find<Timer>().stop = true;
             Do("wait 0.02");
-            Assert.Equal(digits, string.Concat(Enumerable.Range(0, 4).Select(i => Find("digit" + i).GetComponent<Image>().sprite.name)));
+            Assert.Equal(digits, Digits);
         }
     }
 
