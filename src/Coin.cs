@@ -21,9 +21,8 @@ public class Coin : MonoBehaviour
             // Energy is added before the coin is destroyed.
             col.gameObject.GetComponent<UfoMover>().AddGas(energyUp);
             Destroy(this.gameObject);
+            BirdGenerator b = FindObjectOfType<BirdGenerator>();
+            b.GetComponent<AudioSource>().Play();
         }
-        // The pickup sound plays for any collider entering the trigger, not only the player.
-        BirdGenerator b = FindObjectOfType<BirdGenerator>();
-        b.GetComponent<AudioSource>().Play();
     }
 }

@@ -55,21 +55,18 @@ public class LeaderboardEngine : MonoBehaviour
         }
     }
     /// <summary>
-    /// LoadScores calls back asynchronously, so this normally returns 0 before the callback sets
-    /// the score.
+    /// LoadScores calls back asynchronously, so the score is handed to the callback when it
+    /// arrives; an empty board gives 0.
     /// </summary>
-    public static int GetResults()
+    public static void GetResults(System.Action<int> callback)
     {
-        int score = 0;
         if (Social.localUser.authenticated)
         {
             Social.LoadScores("YOUR_LEADERBOARD_ID", (scores) => 
             {
-                score = (int)scores[0].value;
+                callback(scores.Length > 0 ? (int)scores[0].value : 0);
             });
         }
-
-        return score;
     }
     public static void OpenLeaderbord()
     {

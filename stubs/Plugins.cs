@@ -116,7 +116,8 @@ namespace UnityEngine
 namespace GooglePlayGames
 {
     /// <summary>
-    /// Sign-in succeeds unless signInFails is set; boards keep their scores, best first.
+    /// Sign-in succeeds unless signInFails is set; boards keep their scores, best first, and
+    /// answer them on the next frame.
     /// </summary>
     public class PlayGamesPlatform : ISocialPlatform, ILocalUser
     {
@@ -149,7 +150,8 @@ namespace GooglePlayGames
         }
         public void LoadScores(string board, Action<IScore[]> callback)
         {
-            callback(boards.GetValueOrDefault(board, new List<long>()).Select(v => (IScore)new Score { value = v }).ToArray());
+            IScore[] scores = boards.GetValueOrDefault(board, new List<long>()).Select(v => (IScore)new Score { value = v }).ToArray();
+            Engine.answers.Add(() => callback(scores));
         }
         public void ShowLeaderboardUI(string board)
         {

@@ -210,12 +210,21 @@ namespace UnityEngine
         static double time;
         static int frame;
         public static bool quit;
+        /// <summary>
+        /// Answers of the services stand-ins, handed on at the start of the next frame.
+        /// </summary>
+        internal static List<Action> answers = new List<Action>();
 
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
             frame++;
+            foreach (Action answer in answers.ToList())
+            {
+                answers.Remove(answer);
+                answer();
+            }
             foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
                 if (Alive(b) && started.Add(b))
@@ -254,6 +263,7 @@ namespace UnityEngine
             coroutines.Clear();
             started.Clear();
             touching.Clear();
+            answers.Clear();
             SceneManager.loads.Clear();
             quit = false;
         }

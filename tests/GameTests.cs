@@ -305,8 +305,14 @@ public class GameTests : IDisposable
         Do("wait 0.02");
         Assert.Contains("All right", Printed);
         Assert.Contains("no network here", Printed);
+        int read = -1;
+        LeaderboardEngine.GetResults(score => read = score);
+        Do("wait 0.02");
+        Assert.Equal(0, read);
         LeaderboardEngine.SetResult(9999999);
-        Assert.Equal(9999999, LeaderboardEngine.GetResults());
+        LeaderboardEngine.GetResults(score => read = score);
+        Do("wait 0.02");
+        Assert.Equal(9999999, read);
         Do("click leaderboard");
         Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: 9999999", Printed);
         Assert.Contains("analytics OpenLeaderBord", Printed);
