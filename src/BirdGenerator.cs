@@ -27,7 +27,7 @@ public class BirdGenerator : MonoBehaviour
                 tempDellay = dellay;
                 // Picks a spawn point uniformly; int Range excludes the upper bound, so every
                 // index is valid.
-                GameObject go = Instantiate(bird, spawnPoints[Random.Range(0,spawnPoints.Length)].transform.position,Quaternion.identity);
+                Instantiate(bird, spawnPoints[Random.Range(0,spawnPoints.Length)].transform.position,Quaternion.identity);
             }
         }
     }

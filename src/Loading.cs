@@ -14,7 +14,7 @@ public class Loading : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
         yield return true;
         // Starts the load after one frame so the orientation change applies first.
-        AsyncOperation async =SceneManager.LoadSceneAsync("kat_scene");
+        SceneManager.LoadSceneAsync("kat_scene");
     }
 
     // Update is called once per frame
