@@ -198,8 +198,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The frame loop, run by the host: Start, FixedUpdate, physics and triggers, Update,
-    /// coroutines, then a scene load that was asked for during the frame.
+    /// The frame loop, run by the host: the services' answers, Start, FixedUpdate, physics and
+    /// triggers, Update, coroutines, then a scene load that was asked for during the frame.
     /// </summary>
     public static class Engine
     {
@@ -220,9 +220,10 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             time += deltaTime;
             frame++;
-            foreach (Action answer in answers.ToList())
+            Action[] due = answers.ToArray();
+            answers.Clear();
+            foreach (Action answer in due)
             {
-                answers.Remove(answer);
                 answer();
             }
             foreach (MonoBehaviour b in Active<MonoBehaviour>())
